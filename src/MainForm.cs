@@ -139,17 +139,17 @@ namespace Inspector2Installer
             if (alpha)
             {
                 SharedData.updateSite = "alpha";
-                SharedData.downloadBaseUrl = "https://downloads.example/alpha/";
+                SharedData.downloadBaseUrl = Properties.Settings.Default.DownloadSite + "alpha/";
             }
             else if (beta)
             {
                 SharedData.updateSite = "beta";
-                SharedData.downloadBaseUrl = "https://downloads.example/beta/";
+                SharedData.downloadBaseUrl = Properties.Settings.Default.DownloadSite + "beta/";
             }
             else
             {
                 SharedData.updateSite = "production";
-                SharedData.downloadBaseUrl = "https://downloads.example/download/";
+                SharedData.downloadBaseUrl = Properties.Settings.Default.DownloadSite + "download/";
             }
 
             Text = "Inspector 2 Installer - v" + Version.version;

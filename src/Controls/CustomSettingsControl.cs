@@ -94,7 +94,7 @@ namespace Inspector2Installer.Controls
             wizardControl.SetBackButtonAppearance(true, false);
             wizardControl.SetNextButtonAppearance(true, false);
 
-            if (!Util.IsValidIP(ipTextBox.Text))
+            if (!NetworkControl.IsValidIP(ipTextBox.Text))
             {
                 errLabel.Text = "Please enter a valid IP Address.";
                 return false;

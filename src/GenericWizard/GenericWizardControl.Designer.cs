@@ -39,6 +39,11 @@ namespace Inspector2Installer.GenericWizard
             this.updatePanel.SuspendLayout();
             this.SuspendLayout();
             // 
+            // bgw
+            // 
+            this.bgw.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgw_DoWork);
+            this.bgw.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
+            // 
             // topLabel
             // 
             this.topLabel.AutoSize = true;
@@ -148,6 +153,7 @@ namespace Inspector2Installer.GenericWizard
             this.downloadButton.TabIndex = 322;
             this.downloadButton.Text = "Download now";
             this.downloadButton.UseVisualStyleBackColor = true;
+            this.downloadButton.Click += new System.EventHandler(this.downloadButton_Click);
             // 
             // label1
             // 
@@ -226,6 +232,7 @@ namespace Inspector2Installer.GenericWizard
             this.Controls.Add(this.panel3);
             this.Name = "GenericWizardControl";
             this.Size = new System.Drawing.Size(923, 561);
+            this.Load += new System.EventHandler(this.GenericWizardControl_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dismissPictureBox)).EndInit();
             this.screensPanel.ResumeLayout(false);
             this.updatePanel.ResumeLayout(false);

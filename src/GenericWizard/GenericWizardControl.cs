@@ -17,7 +17,6 @@ using Inspector2Installer;
 using System.ComponentModel;
 using System.Net;
 using System.Net.Http;
-using Inspector2Installer.VirtualMachine;
 
 namespace Inspector2Installer.GenericWizard
 {
@@ -75,7 +74,7 @@ namespace Inspector2Installer.GenericWizard
 
             wizardPanel.Visible = true;
 
-            urlBase = "https://downloads.example/download/NetworkDetectiveApplianceSetup";
+            urlBase = Properties.Settings.Default.DownloadSite + "download/NetworkDetectiveApplianceSetup";
             installProgramName = "NetworkDetectiveApplianceSetup.exe";            
         }
 
@@ -813,14 +812,35 @@ namespace Inspector2Installer.GenericWizard
 
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The version file beside the installer reads "version: X", the form -vf writes.
+            using (WebClient client = new WebClient())
+            {
+                updatePageText = Util.GetStringAfter(client.DownloadString(urlBase + ".txt"), "version:").Trim();
+            }
+
+            e.Result = new System.Version(updatePageText) > new System.Version(Version.version);
         }
 
         private void bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A site that cannot be read, or holds no newer version, shows nothing.
+            if (e.Error == null && (bool)e.Result)
+            {
+                updatePanel.Visible = true;
+                updatePanel.BringToFront();
+            }
         }
 
         private void downloadButton_Click(object sender, EventArgs e)
         {
+            downloadButton.Visible = false;
+            downloadProgressBar.Visible = true;
+            downloadedInstaller = System.IO.Path.Combine(MainForm.cwd, installProgramName);
+
+            WebClient wc = new WebClient();
+            wc.DownloadProgressChanged += wc_DownloadProgressChanged;
+            wc.DownloadFileCompleted += wc_DownloadFileCompleted;
+            wc.DownloadFileAsync(new Uri(urlBase + ".exe"), downloadedInstaller);
         }
 
         private void wc_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
@@ -868,10 +888,15 @@ namespace Inspector2Installer.GenericWizard
 
         private void dismissPictureBox_Click(object sender, EventArgs e)
         {
+            updatePanel.Visible = false;
         }
 
         private void launchButton_Click(object sender, EventArgs e)
         {
+            // The new installer takes over, so this one closes without the exit question.
+            System.Diagnostics.Process.Start(downloadedInstaller);
+            SharedData.forceClose = true;
+            SharedData.mainForm.Close();
         }
     }
 }

@@ -9,7 +9,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Inspector2Installer.VirtualMachine;
 
 namespace Inspector2Installer.GenericWizard
 {

@@ -1,0 +1,13 @@
+/*
+ * The kinds of node in the VMware resource tree.
+ */
+namespace Inspector2Installer.Data
+{
+   public enum RESOURCE_TYPE
+   {
+      VMHost,
+      Cluster,
+      ResourcePool,
+      DataCenter
+   }
+}
