@@ -71,7 +71,6 @@ namespace Inspector2Installer
                 if (uintIP == 0)
                 {
                     uintIP = ((uint)bc.ConvertTo(octet, typeof(uint))) << byteOffset;
-                    byteOffset -= 8;
                 }
                 else if (byteOffset >= 8)
                     uintIP += ((uint)bc.ConvertTo(octet, typeof(uint))) << byteOffset;

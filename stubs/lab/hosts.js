@@ -21,6 +21,7 @@ async function reset(lab, opts = {}) {
       vm.startedAt = 0;
     }
   }
+  if (inv.vcenter) for (const vm of inv.vcenter.vms) vm.startedAt = 0;
   sessions = new Map();
   nextDhcp = 101;
 }
