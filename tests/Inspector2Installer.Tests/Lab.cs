@@ -32,6 +32,7 @@ namespace Inspector2Installer.Tests
             psi.RedirectStandardError = true;
             psi.EnvironmentVariables["LAB_STATE"] = StateDir;
             psi.EnvironmentVariables["LAB_INSTALLER_VERSION"] = "9.0.0";
+            psi.EnvironmentVariables["LAB_INSTALLER_FILE"] = Path.Combine(Root, "src", "bin", "Debug", "net48", "Inspector2Installer.exe");
             process = Process.Start(psi);
             ManualResetEvent ready = new ManualResetEvent(false);
             process.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); if (e.Data == "lab ready") ready.Set(); };
