@@ -40,6 +40,11 @@ namespace Inspector2Installer.Tests
             timer.Start();
             Form = new MainForm(new List<string>(args));
             Wc = Form.wc;
+            // The test host's base folder lacks the trailing separator that a started program's has.
+            if (!MainForm.cwd.EndsWith("/"))
+            {
+                MainForm.cwd += "/";
+            }
             Form.Show();
             Pump(300);
         }
