@@ -78,6 +78,8 @@ namespace Inspector2Installer.Tests
             try
             {
                 process.Kill();
+                process.WaitForExit(5000);
+                Directory.Delete(StateDir, true);
             }
             catch
             {

@@ -27,6 +27,8 @@ namespace Inspector2Installer.Tests
         public bool SuccessShown;
         /// <summary>The answer given to the next message boxes.</summary>
         public DialogResult Answer = DialogResult.OK;
+        /// <summary>The folder chosen in the next folder dialogs.</summary>
+        public string Folder;
         private System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
         public Wizard(params string[] args)
@@ -146,6 +148,12 @@ namespace Inspector2Installer.Tests
                     SuccessShown = true;
                     f.Close();
                     throw new SuccessShown();
+                }
+
+                FieldInfo owner = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (owner != null && owner.GetValue(f) is FolderBrowserDialog)
+                {
+                    ((FolderBrowserDialog)owner.GetValue(f)).SelectedPath = Folder;
                 }
 
                 FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
