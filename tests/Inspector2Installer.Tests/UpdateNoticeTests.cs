@@ -17,7 +17,7 @@ namespace Inspector2Installer.Tests
             lab.Reset();
         }
 
-        private static int FindProcess(string text)
+        public static int FindProcess(string text)
         {
             foreach (string dir in Directory.GetDirectories("/proc"))
             {
