@@ -8,8 +8,36 @@ using Xunit;
 
 namespace Inspector2Installer.Tests
 {
+    [Collection("lab")]
     public class LibraryTests
     {
+        private readonly Lab lab;
+
+        public LibraryTests(Lab lab)
+        {
+            this.lab = lab;
+            lab.Reset();
+        }
+
+        [Fact]
+        public void IntegrationServiceIsFoundByTheHostsLanguageAndWaitedFor()
+        {
+            string log = Path.GetTempFileName();
+            System.ComponentModel.BackgroundWorker bgw = new System.ComponentModel.BackgroundWorker();
+            InstallHelper ih = new InstallHelper("Build Server", new List<Task>(), bgw, log);
+            Assert.True(ih.GetHyperVIntegrationService("Build Server"));
+            Assert.Equal("english", SharedData.installLanguage);
+
+            lab.Reset(RequirementsTests.Inventory("Key-Value Pair Exchange", "Austausch von Schl\u00fcsselwertepaaren"));
+            Assert.True(ih.GetHyperVIntegrationService("Build Server"));
+            Assert.Equal("german", SharedData.installLanguage);
+            Assert.Contains("Trying: English", File.ReadAllText(log));
+            Assert.Contains("Failed. Wrong language.", File.ReadAllText(log));
+
+            lab.Reset(RequirementsTests.Inventory("Key-Value Pair Exchange", "Unknown Exchange"));
+            Assert.False(ih.GetHyperVIntegrationService("Build Server"));
+        }
+
         [Fact]
         public void ChecksumSamplesLargeFilesAndHashesSmallOnesWhole()
         {
