@@ -40,12 +40,12 @@ namespace Inspector2Installer.Controls
         /// </summary>
         private string sn = "Install (Hyper-V)";
         
-        InstallHelper ih;
+        protected InstallHelper ih;
         /// <summary>
         /// Created in bgw_DoWork only once the guest IP is known, then handed to every later helper
         /// step.
         /// </summary>
-        SshConnection ssh = null;
+        protected SshConnection ssh = null;
         
         /// <summary>
         /// Styles chosen per status by SetCellSymbol; the Wingdings fonts decide how the status
@@ -61,7 +61,7 @@ namespace Inspector2Installer.Controls
         /// changes made on the worker thread show up after the grid is invalidated. Index order
         /// must match the order in which bgw_DoWork advances ih.currentTaskIndex.
         /// </summary>
-        List<Task> tasks = new List<Task>();
+        protected List<Task> tasks = new List<Task>();
 
         int dgvHeight = -1; 
 
@@ -76,20 +76,20 @@ namespace Inspector2Installer.Controls
         /// Set only as the last statement of a fully successful bgw_DoWork and cleared by
         /// DoInstall; bgw_RunWorkerCompleted branches on it.
         /// </summary>
-        bool installSuccess = false;
+        protected bool installSuccess = false;
 
         private Panel panel1;
         private Button resumeButton;
         private LinkLabel logLinkLabel;
         private Panel panel2;
         private Label label1;
-        private Label appIdLlabel;
+        protected Label appIdLlabel;
         private PictureBox currentPictureBox;
         private DataGridView dgv;
         private DataGridViewTextBoxColumn CheckColumn;
         private DataGridViewTextBoxColumn TaskColumn;
         private DataGridViewTextBoxColumn NotesColumn;
-        private BackgroundWorker bgw;
+        protected BackgroundWorker bgw;
         private IContainer components = null;
 
         public InstallHyperVControl()
@@ -359,7 +359,7 @@ namespace Inspector2Installer.Controls
         // -------------------------------------------
         // DO INSTALL
         // -------------------------------------------
-        private void bgw_DoWork(object sender, DoWorkEventArgs e)
+        protected virtual void bgw_DoWork(object sender, DoWorkEventArgs e)
         {
             // Runs on the worker thread. Each step returns false or an empty IP on failure and the
             // method returns early, leaving installSuccess false. The outer catch swallows
@@ -591,7 +591,7 @@ namespace Inspector2Installer.Controls
         /// Used for the first run and for resume. The Resume button is hidden while the worker
         /// runs, which keeps RunWorkerAsync from being called on a busy worker.
         /// </summary>
-        private void DoInstall()
+        protected void DoInstall()
         {
             resumeButton.Visible = false; 
             installSuccess = false;
