@@ -28,13 +28,13 @@ namespace Inspector2Installer.Tests
             return "{\"inventory\": \"" + f + "\"}";
         }
 
-        public static void Recheck(Wizard w)
+        internal static void Recheck(Wizard w)
         {
             Wizard.Call(w.Current, "recheckLinkLabel_LinkClicked", null, null);
             Finish(w);
         }
 
-        public static void Finish(Wizard w)
+        internal static void Finish(Wizard w)
         {
             BackgroundWorker bgw = Wizard.Get<BackgroundWorker>(w.Current, "bgw");
             Assert.True(Wizard.PumpUntil(() => !bgw.IsBusy, 60));

@@ -25,7 +25,7 @@ namespace Inspector2Installer.Tests
             return w;
         }
 
-        public static void SignIn(Wizard w, string user, string pwd)
+        internal static void SignIn(Wizard w, string user, string pwd)
         {
             CredentialsControl cc = w.Screen<CredentialsControl>();
             Wizard.Get<TextBox>(cc, "userTextBox").Text = user;

@@ -27,7 +27,7 @@ namespace Inspector2Installer.Tests
             return w;
         }
 
-        public static void Connect(Wizard w, string pwd = "VCENTER_PASSWORD")
+        internal static void Connect(Wizard w, string pwd = "VCENTER_PASSWORD")
         {
             Wizard.Get<TextBox>(w.Current, "serverTextBox").Text = "127.0.0.1";
             Wizard.Get<TextBox>(w.Current, "userTextBox").Text = "administrator@vsphere.local";
