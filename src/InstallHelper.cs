@@ -41,7 +41,7 @@ namespace Inspector2Installer
             logName = logname;
         }
 
-        private static string PsQuote(string value)
+        internal static string PsQuote(string value)
         {
             return (value ?? "").Replace("'", "''");
         }

@@ -81,12 +81,7 @@ namespace Inspector2Installer
             }
 
             cmds.Add(new PsCmd("Set-PowerCLIConfiguration -InvalidCertificateAction Ignore -Confirm:$false"));
-            cmds.Add(new PsCmd("Connect-VIServer -Server '" + PsQuote(SharedData.vmwareServer) + "' -User '" + PsQuote(SharedData.vmwareUser) + "' -Password '" + PsQuote(SharedData.vmwarePwd) + "'"));
-        }
-
-        private static string PsQuote(string value)
-        {
-            return (value ?? "").Replace("'", "''");
+            cmds.Add(new PsCmd("Connect-VIServer -Server '" + InstallHelper.PsQuote(SharedData.vmwareServer) + "' -User '" + InstallHelper.PsQuote(SharedData.vmwareUser) + "' -Password '" + InstallHelper.PsQuote(SharedData.vmwarePwd) + "'"));
         }
     }
 }
