@@ -96,6 +96,7 @@ namespace Inspector2Installer.Controls
             this.pgComboBox.Name = "pgComboBox";
             this.pgComboBox.Size = new System.Drawing.Size(452, 21);
             this.pgComboBox.TabIndex = 50;
+            this.pgComboBox.SelectedIndexChanged += new System.EventHandler(this.pgComboBox_SelectedIndexChanged);
             // 
             // label4
             // 

@@ -107,6 +107,13 @@ namespace Inspector2Installer.Tests
                 Assert.True(SharedData.vmwarePowerCli);
                 Assert.False(SharedData.vmwareUsingModules);
 
+                // The module loads but gives no version line: the known PowerCLI 6.5 issue.
+                lab.Reset(Inventory("\"powercliVersion\": \"VMware PowerCLI 12.7.0 build 20091289\"", "\"powercliVersion\": \"\""));
+                Recheck(w);
+                Assert.False(SharedData.vmwarePowerCli);
+                Assert.True(Wizard.Get<Panel>(w.Current, "err65Panel").Visible);
+                Assert.Contains("PowerCLI 6.5.1", Wizard.Get<Label>(w.Current, "label2").Text);
+
                 lab.Reset(Inventory("\"powercli\": \"module\"", "\"powercli\": \"none\""));
                 SharedData.downloadBaseUrl = "https://localhost:1/download/";
                 Recheck(w);

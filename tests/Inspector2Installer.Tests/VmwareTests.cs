@@ -93,10 +93,13 @@ namespace Inspector2Installer.Tests
                 Assert.True(Wizard.PumpUntil(() => !bgw.IsBusy));
                 Wizard.Pump(200);
                 Assert.Equal("VM Network", SharedData.vmwareSelectedPortGroupExternal);
-                Assert.Contains("Lab Network", Wizard.Get<ComboBox>(w.Current, "pgComboBox").Items.Cast<string>());
-                Assert.DoesNotContain("Isolated", Wizard.Get<ComboBox>(w.Current, "pgComboBox").Items.Cast<string>());
+                ComboBox pg = Wizard.Get<ComboBox>(w.Current, "pgComboBox");
+                Assert.DoesNotContain("Isolated", pg.Items.Cast<string>());
+                pg.SelectedIndex = pg.Items.IndexOf("Lab Network");
+                Assert.NotEqual(0, pg.SelectedIndex);
                 w.Next();
                 Assert.IsType<DownloadVmsControl>(w.Current);
+                Assert.Equal("Lab Network", SharedData.vmwareSelectedPortGroupExternal);
             }
         }
 
