@@ -281,7 +281,8 @@ namespace Inspector2Installer
                                 if (!op.Contains(":") && !op.StartsWith("169.254."))
                                 {
                                     ip = op;
-                                    break;
+                                    if (ip == SharedData.networkSettings.ip)
+                                        break;
                                 }
                             }
 

@@ -170,7 +170,7 @@ namespace Inspector2Installer
 
                     if (excludedInThisRange.Count == 0)
                     {
-                        includedClean.Add(sIP_Int, eIP_Int);
+                        includedClean[sIP_Int] = eIP_Int;
                     }
                     else
                     {
@@ -182,7 +182,7 @@ namespace Inspector2Installer
                             {
                                 if (thisSIP != 0)
                                 {
-                                    includedClean.Add(thisSIP, i - 1);
+                                    includedClean[thisSIP] = i - 1;
                                     thisSIP = 0;
                                 }
                                 continue;
@@ -193,7 +193,7 @@ namespace Inspector2Installer
                         }
                         if (thisSIP != 0)
                         {
-                            includedClean.Add(thisSIP, eIP_Int);
+                            includedClean[thisSIP] = eIP_Int;
                         }
                     }
                 }

@@ -107,7 +107,6 @@ namespace Inspector2Installer
                     try
                     {
                         SharedData.installDir = argList[i + 1];
-                        i++;
 
                         // Confirm the directory exists
                         if (!System.IO.Directory.Exists(SharedData.installDir))

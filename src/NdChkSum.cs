@@ -15,8 +15,9 @@ namespace Inspector2Installer
     {
         /// <summary>
         /// When the file is shorter than byteCount, its entire contents are hashed. Otherwise the
-        /// buffer is byteCount long and holds the first 1000 bytes followed by the last 1000, with
-        /// the rest left zero, so the result depends on byteCount as well as the file. Example:
+        /// buffer is byteCount long and holds the first 1000 bytes followed by the last 1000 (below
+        /// 2000, byteCount / 2 each), with the rest left zero, so the result depends on byteCount
+        /// as well as the file. Example:
         /// byteCount 2000 on a 5000-byte file hashes bytes 0–999 then 4000–4999. Exceptions come
         /// back as "FAILED: " plus the message rather than being thrown.
         /// </summary>
@@ -36,12 +37,14 @@ namespace Inspector2Installer
                 {
                     myArrayBinary = new byte[byteCount];
 
-                    // Read the first and the last 1000 bytes of the file
+                    // Read the first and the last 1000 bytes of the file, or half of byteCount each
+                    // when byteCount is below 2000
+                    int half = (int)Math.Min(1000, byteCount / 2);
                     using (FileStream fs = new FileStream(fname, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
-                        fs.Read(myArrayBinary, 0, 1000);
-                        fs.Seek(fs.Length - 1000, SeekOrigin.Begin);
-                        fs.Read(myArrayBinary, 1000, 1000);
+                        fs.Read(myArrayBinary, 0, half);
+                        fs.Seek(fs.Length - half, SeekOrigin.Begin);
+                        fs.Read(myArrayBinary, half, half);
                     }
                 }
                 return GetMd5Hash(myArrayBinary);
@@ -58,8 +61,9 @@ namespace Inspector2Installer
             StringBuilder sBuilder = new StringBuilder();
 
             // Compute the hash data.
-            MD5CryptoServiceProvider md5Hasher = new MD5CryptoServiceProvider();
-            byte[] data = md5Hasher.ComputeHash(input);
+            byte[] data;
+            using (MD5CryptoServiceProvider md5Hasher = new MD5CryptoServiceProvider())
+                data = md5Hasher.ComputeHash(input);
 
             // Loop through each byte of the hashed data and format each one as a hexadecimal string.
             for (int i = 0; i < data.Length; i++)

@@ -30,15 +30,16 @@ namespace Inspector2Installer
             runspace.Open();
 
             IList PSOutput;
+            using (runspace)
             using (RunspaceInvoke scriptInvoker = new RunspaceInvoke())
             {
                 scriptInvoker.Invoke("Set-ExecutionPolicy Unrestricted", null, out PSOutput);
-                var results = scriptInvoker.Invoke(scriptText, null, out PSOutput);
-
                 if (SharedData.virtualizationTarget == "hyperv")
                 {
                     scriptInvoker.Invoke("import-module hyper-v", null, out PSOutput);
                 }
+
+                var results = scriptInvoker.Invoke(scriptText, null, out PSOutput);
 
                 foreach (var result in results)
                 {
@@ -80,6 +81,7 @@ namespace Inspector2Installer
 
             // create a pipeline and feed it the script text
             IList PSOutput;
+            using (runspace)
             using (RunspaceInvoke scriptInvoker = new RunspaceInvoke())
             {
                 scriptInvoker.Invoke("Set-ExecutionPolicy Unrestricted", null, out PSOutput);
@@ -169,6 +171,7 @@ namespace Inspector2Installer
             // open it
             runspace.Open();
 
+            using (runspace)
             using (RunspaceInvoke scriptInvoker = new RunspaceInvoke())
             {
                 // create a pipeline and feed it the scripts

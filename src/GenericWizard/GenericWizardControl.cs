@@ -100,10 +100,13 @@ namespace Inspector2Installer.GenericWizard
 
         public void RemoveAllScreens()
         {
-            // Only the screen controls are taken off the wizard panel; their labels stay in the
-            // side panel.
+            // The screen controls are taken off the wizard panel and their labels off the side
+            // panel.
             foreach (WizardScreen ws in screens)
+            {
                 wizardPanel.Controls.Remove(ws);
+                screensPanel.Controls.Remove(ws.sectionLabel);
+            }
             screens.Clear();
             sideLabels.Clear();
             // Back to the no-screen state, so the next OnNext starts at index 0.
@@ -570,8 +573,8 @@ namespace Inspector2Installer.GenericWizard
 
         private void startOverButton_Click(object sender, EventArgs e)
         {
-            // The direction flag is left as it is, so any screens passed over are skipped in the
-            // last direction used.
+            // Starting over walks forward, so screens passed over are skipped toward the end.
+            movingBackwards = false;
             ShowScreenByIndex(0);
         }
 
@@ -616,9 +619,9 @@ namespace Inspector2Installer.GenericWizard
 
             foreach (WizardScreen screen in screens)
             {
-                // The clicked screen is shown unless it is already current. For each other screen
-                // met along the way, the clicked screen's OnFinish is asked, and a false stops the
-                // walk before any later match.
+                // The clicked screen is shown unless it is already current. Each other screen met
+                // along the way is asked OnFinish, and a false stops the walk before any later
+                // match.
                 if (screen == ws)
                 {
                     if (screenIndex != i)
@@ -628,7 +631,7 @@ namespace Inspector2Installer.GenericWizard
                 }
                 else
                 {
-                    if (!ws.OnFinish())
+                    if (!screen.OnFinish())
                     {
                         return;
                     }

@@ -102,9 +102,13 @@ namespace System.Management.Automation.Runspaces
         }
     }
 
-    public class Runspace
+    public class Runspace : IDisposable
     {
         public void Open()
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

@@ -52,6 +52,8 @@ namespace Inspector2Installer.Tests
             byte[] sample = data.Take(1000).Concat(data.Skip(4000)).ToArray();
             string expected = BitConverter.ToString(MD5.Create().ComputeHash(sample)).Replace("-", "").ToLower();
             Assert.Equal(expected, NdChkSum.GetChksum(large, 2000));
+            sample = data.Take(500).Concat(data.Skip(4500)).ToArray();
+            Assert.Equal(BitConverter.ToString(MD5.Create().ComputeHash(sample)).Replace("-", "").ToLower(), NdChkSum.GetChksum(large, 1000));
             Assert.NotEqual(NdChkSum.GetMD5HashFromFile(large), NdChkSum.GetChksum(large, 2000));
             Assert.StartsWith("FAILED: ", NdChkSum.GetChksum(large + ".missing", 2000));
         }

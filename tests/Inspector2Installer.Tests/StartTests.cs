@@ -76,7 +76,7 @@ namespace Inspector2Installer.Tests
         public void InstallDirAndSiteSwitchesAreTaken()
         {
             string dir = Path.GetTempPath().TrimEnd('/');
-            using (Wizard w = new Wizard("-installdir", dir, "-alpha"))
+            using (Wizard w = new Wizard("-alpha", "-installdir", Lab.Root, "-installdir", dir))
             {
                 Assert.EndsWith(" (alpha mode)", w.Form.Text);
                 Assert.Equal(Lab.Site + "alpha/", SharedData.downloadBaseUrl);
