@@ -89,7 +89,6 @@ namespace Inspector2Installer.Controls
       public void SetControls(bool forOnNext)
       {
          groupBox1.Enabled = true;
-         screenCompleted = true;
 
          if (!forOnNext)
          {
@@ -134,6 +133,8 @@ namespace Inspector2Installer.Controls
          // Re-syncs SharedData.appliance and the package choice with the current selection on
          // every call, without waiting for a selection event.
          SetSelectedAppliance(true);
+         // Complete only with an appliance chosen from the list.
+         screenCompleted = listBox1.SelectedIndex >= 0;
 
          if (screenCompleted)
          {

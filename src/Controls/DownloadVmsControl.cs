@@ -401,8 +401,8 @@ namespace Inspector2Installer.Controls
 
         /// <summary>
         /// Fetches the object whose key is "download/" plus the package name and writes it to the
-        /// temporary file. Only after the wait does it delete the old image and move the temporary
-        /// file into place. Any failure puts its message in bgwResult for the completion handler to
+        /// temporary file. Only after the write has finished does it delete the old image and move the
+        /// temporary file into place. Any failure puts its message in bgwResult for the completion handler to
         /// show.
         /// </summary>
         private void DownloadWithAwsDll()
@@ -430,6 +430,7 @@ namespace Inspector2Installer.Controls
                     Key = fileName
                 };
 
+                using (s3Client)
                 using (GetObjectResponse response = s3Client.GetObject(request))
                 {
                     response.WriteObjectProgressEvent
@@ -443,7 +444,11 @@ namespace Inspector2Installer.Controls
                     {
                         finished = awaiter.AsyncWaitHandle.WaitOne(500, false);
                     }
-                    
+
+                    // A cancelled or failed write leaves the image as it was.
+                    if (!finished)
+                        return;
+                    ((System.Threading.Tasks.Task)awaiter).GetAwaiter().GetResult();
                 }
 
                 if (File.Exists(vhdxPath))

@@ -459,8 +459,11 @@ namespace Inspector2Installer.Controls
                 installSuccess = true; 
 
             }
-            catch
+            catch (Exception ex)
             {
+                tasks[ih.currentTaskIndex].notes = ex.Message;
+                tasks[ih.currentTaskIndex].success = "no";
+                ih.LogTask();
             }
 
         }

@@ -134,11 +134,12 @@ namespace Inspector2Installer.Controls
                         if (!IsValidIP(t.Text))
                         {
                             // Skipped cases: an empty alternate DNS box, which is optional; the
-                            // address box on Detector and GDPR appliances, whose row OnShow hides;
+                            // address box on Detector and GDPR appliances and on the linuxnda
+                            // target, whose row OnShow hides;
                             // and a box named vmIpTextBox on report servers.
                             if (t.Text == "" && t.Name.ToLower().Contains("dns2"))
                                 continue;
-                            else if ((SharedData.appliance.IsDetector || SharedData.appliance.IsGdpr) && t == ipTextBox)
+                            else if ((SharedData.appliance.IsDetector || SharedData.appliance.IsGdpr || SharedData.virtualizationTarget == "linuxnda") && t == ipTextBox)
                                 continue;
                             else if (SharedData.appliance.IsReportServer && t.Name == "vmIpTextBox")
                                 continue;
@@ -206,8 +207,8 @@ namespace Inspector2Installer.Controls
             staticPanel.Enabled = staticRadioButton.Checked;
         }
         /// <summary>
-        /// Null or empty text returns false before parsing; otherwise the result is exactly that of
-        /// IPAddress.TryParse.
+        /// Null or empty text returns false before parsing; otherwise the text must be four
+        /// dot-separated parts that IPAddress.TryParse accepts.
         /// </summary>
         public static bool IsValidIP(string addr)
         {
@@ -217,7 +218,7 @@ namespace Inspector2Installer.Controls
             if (String.IsNullOrEmpty(addr))
                 return false;
 
-            valid = IPAddress.TryParse(addr, out ip);
+            valid = IPAddress.TryParse(addr, out ip) && addr.Split('.').Length == 4;
 
             return valid;
         }

@@ -412,6 +412,7 @@ namespace Inspector2Installer.Controls
                 // in pairs, and a trailing unpaired item is ignored. On a duplicate name, Add
                 // throws and the exception is swallowed, so the first entry is kept.
                 SharedData.externalVirtualSwitches.Clear();
+                SharedData.physicalNicAvailable.Clear();
                 List<string> ret = PowerShellUtil.RunScript("Get-VMNetworkAdapter -ManagementOS | % {$_.Name.ToString(), $_.MacAddress.ToString()}");
                 Dictionary<string, string> vNicMac = new Dictionary<string, string>();
                 for (int i=0; i<ret.Count-1;)
@@ -593,7 +594,7 @@ namespace Inspector2Installer.Controls
 
                         try
                         {
-                            SharedData.biosSerialNumber = ((string)mo.Properties["serialnumber"].Value);
+                            SharedData.biosSerialNumber = ((string)mo.Properties["serialnumber"].Value) ?? "";
                         }
                         catch
                         {

@@ -101,8 +101,9 @@ namespace Inspector2Installer.Controls
                     // The thread cultures are set to en-US before the version query, whose output
                     // is compared with English text below.
                     List<string> lst = PowerShellUtil.RunScript("[Threading.Thread]::CurrentThread.CurrentUICulture = 'en-US'; [Threading.Thread]::CurrentThread.CurrentCulture = 'en-US'; Import-Module VMware.VimAutomation.Core -ErrorAction SilentlyContinue; Get-PowerCLIVersion | select UserFriendlyVersion");
-                    // Relative path, so the file lands in the process's current working directory.
-                    File.WriteAllLines("vmware-version.txt", lst.ToArray());
+                    // Relative path, so the file lands in the process's current working directory; a
+                    // folder that cannot be written leaves the file out.
+                    try { File.WriteAllLines("vmware-version.txt", lst.ToArray()); } catch { }
                     // After lowercasing, a single line containing "VMware PowerCLI" passes. An
                     // empty list, or two lines, sets errorOn65 instead.
                     if ((lst.Count == 1) && (lst[0].ToLower().Contains("vmware powercli")))
@@ -117,7 +118,7 @@ namespace Inspector2Installer.Controls
                 }
                 catch (Exception ex)
                 {
-                    File.WriteAllText("vmware-error.txt", ex.Message);
+                    try { File.WriteAllText("vmware-error.txt", ex.Message); } catch { }
                 }
             }
 
@@ -127,9 +128,10 @@ namespace Inspector2Installer.Controls
                 SharedData.internetPassed = false;
                 bgw.ReportProgress(0, "Downloading chksum file...");
 
-                WebClient wb = new WebClient();
+                byte[] data;
                 string url = SharedData.downloadBaseUrl + "Inspector2-VMware.chksum";
-                byte[] data = wb.DownloadData(url);
+                using (WebClient wb = new WebClient())
+                    data = wb.DownloadData(url);
                 // The downloaded text is trimmed before it is stored. Whitespace-only content
                 // counts as a failure with a fixed message, while an exception's own message is
                 // kept for display.

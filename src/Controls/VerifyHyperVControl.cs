@@ -44,7 +44,9 @@ namespace Inspector2Installer.Controls
 
             wizardControl.SetNextButtonText("Install >");
 
-            // Removes the previous table so repeated visits do not stack summaries.
+            // Removes and releases the previous table so repeated visits do not stack summaries.
+            if (tableLayoutPanel != null)
+                tableLayoutPanel.Dispose();
             Controls.Clear();
 
 

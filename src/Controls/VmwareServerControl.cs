@@ -286,6 +286,8 @@ namespace Inspector2Installer.Controls
                     "Getting CPU info..."));
                 cmds.Add(new Inspector2Installer.PsCmd("Get-View -ViewType HostSystem -Property Config.Product | select {$_.Config.Product.FullName} | out-string", 
                     "Getting Version info..."));
+                cmds.Add(new Inspector2Installer.PsCmd("Get-VM | select name | out-string",
+                    "Getting Virtual Machines..."));
 
                 PowerShellUtil.RunCommands(cmds, bgw);
                 // Slot 3 is the datacenter list, the first query after the connect commands. Each
@@ -380,6 +382,12 @@ namespace Inspector2Installer.Controls
                 }
                 catch
                 {
+                }
+                // Virtual machines
+                z++;
+                for (int x = 2; x < cmds[z].results.Count; x++)
+                {
+                    Util.AddToUniqueList(SharedData.vms, cmds[z].results[x].Trim());
                 }
             }
             catch (Exception ex)

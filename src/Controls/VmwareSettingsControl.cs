@@ -90,10 +90,16 @@ namespace Inspector2Installer.Controls
                 }
             }
 
+            if (dsComboBox.SelectedIndex < 0)
+            {
+                errLabel.Text = "No Datastores were detected.";
+                enableNextButton = false;
+            }
+
             if (enableNextButton)
             {
-                // This relies on a datastore being selected, and RefreshControlsIfNeeded selects
-                // the first entry whenever the list is not empty.
+                // A datastore is selected here: RefreshControlsIfNeeded selects the first entry
+                // whenever the list is not empty.
                 SharedData.vmwareSelectedDatastore = dsComboBox.Items[dsComboBox.SelectedIndex] as VmwareDatastore;
                 SharedData.vmwareSelectedResourceNode = r;
                 wizardControl.SetWizardButtons(true, true, true);
@@ -114,7 +120,7 @@ namespace Inspector2Installer.Controls
 
         private void dsComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SharedData.vmwareSelectedDatastore = dsComboBox.Items[dsComboBox.SelectedIndex] as VmwareDatastore;
+            SharedData.vmwareSelectedDatastore = dsComboBox.SelectedItem as VmwareDatastore;
         }
 
         /// <summary>
@@ -169,14 +175,10 @@ namespace Inspector2Installer.Controls
                 n.Text = r.ToString();
                 n.Tag = r;
                 treeView.Nodes.Add(n);
-                // Directly below a datacenter, a "Resources" pool is skipped together with all its
-                // children, whereas deeper down AddNodeToTree keeps its children.
+                // A "Resources" pool directly below a datacenter is dropped by AddNodeToTree, which
+                // hangs its children on the datacenter node.
                 foreach (ResourceNode x in r.subNodes)
                 {
-                    // Get rid of the root "Resources" node that vmware adds to all resource pools.
-                    if (x.resourceType == Inspector2Installer.Data.RESOURCE_TYPE.ResourcePool &&
-                        x.name == "Resources")
-                        continue;
                     AddNodeToTree(n, x);
                 }
             }

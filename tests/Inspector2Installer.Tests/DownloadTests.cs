@@ -61,6 +61,12 @@ namespace Inspector2Installer.Tests
                 File.WriteAllText(image, "stale image");
                 Wizard.Call(w.Current, "SetControls");
                 Assert.StartsWith("The downloaded image does not match", Status(w));
+                // A download that cannot be written leaves the image as it was.
+                string tmp = Directory.CreateDirectory(Path.Combine(folder, "NDApplianceSetupFiles2.tmp")).FullName;
+                w.Next();
+                Assert.Equal("stale image", File.ReadAllText(image));
+                Assert.True(Wizard.Get<Label>(w.Current, "errLabel").Visible);
+                Directory.Delete(tmp);
                 w.Next();
                 Assert.IsType<NetworkControl>(w.Current);
                 Assert.Equal(SharedData.bundleChksumVmware, NdChkSum.GetChksum(image, 2000));

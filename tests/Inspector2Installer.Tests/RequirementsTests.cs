@@ -56,6 +56,8 @@ namespace Inspector2Installer.Tests
                 Assert.Equal(new[] { "Internal Switch" }, SharedData.internalVirtualSwitches);
                 Assert.Equal("Ethernet 2 127.0.0.12", string.Join(",", SharedData.physicalNicAvailable.Select(n => n.id + " " + n.ip)));
                 Assert.Equal(new[] { "Build Server" }, SharedData.vms);
+                Recheck(w);
+                Assert.Equal("Ethernet 2 127.0.0.12", string.Join(",", SharedData.physicalNicAvailable.Select(n => n.id + " " + n.ip)));
                 Assert.False(SharedData.onAzure);
                 // WMI does not run under Mono: Hyper-V and its PowerShell tools show as missing.
                 Assert.False(SharedData.hypervEnabled);
@@ -101,6 +103,20 @@ namespace Inspector2Installer.Tests
                 Assert.True(SharedData.vmwareUsingModules);
                 Assert.Equal("191a0803c92d70b3152808c6bafb10d7", SharedData.bundleChksumVmware);
                 Assert.True(w.Wc.GetNextButton().Enabled);
+
+                // A working folder where the version file cannot be written still finds the module.
+                File.Delete("vmware-version.txt");
+                Directory.CreateDirectory("vmware-version.txt");
+                try
+                {
+                    Recheck(w);
+                }
+                finally
+                {
+                    Directory.Delete("vmware-version.txt");
+                }
+                Assert.True(SharedData.vmwarePowerCli);
+                Assert.True(SharedData.internetPassed);
 
                 lab.Reset(Inventory("\"powercli\": \"module\"", "\"powercli\": \"snapin\""));
                 Recheck(w);

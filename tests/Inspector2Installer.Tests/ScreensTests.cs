@@ -79,10 +79,13 @@ namespace Inspector2Installer.Tests
                 Wizard.Get<RadioButton>(nc, "staticRadioButton").Checked = true;
                 Wizard.Get<TextBox>(nc, "ipTextBox").Text = "127.0.0.60";
                 Wizard.Get<TextBox>(nc, "gwTextBox").Text = "not an address";
+                Wizard.Get<TextBox>(nc, "dns1TextBox").Text = "127.1";
                 w.Next();
                 Assert.Same(nc, w.Current);
                 Assert.Equal(Color.DarkRed, Wizard.Get<Label>(nc, "gwLabel").ForeColor);
+                Assert.Equal(Color.DarkRed, Wizard.Get<Label>(nc, "dns1Label").ForeColor);
                 Assert.Equal(Color.Black, Wizard.Get<Label>(nc, "ipLabel").ForeColor);
+                Wizard.Get<TextBox>(nc, "dns1TextBox").Text = "127.0.0.53";
                 Wizard.Get<TextBox>(nc, "gwTextBox").Text = "127.0.0.1";
                 Wizard.Get<TextBox>(nc, "dns2TextBox").Text = Wizard.Get<TextBox>(nc, "dns1TextBox").Text;
                 w.Next();

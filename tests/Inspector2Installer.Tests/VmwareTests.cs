@@ -61,6 +61,7 @@ namespace Inspector2Installer.Tests
                 Assert.IsType<VmwareSettingsControl>(w.Current);
                 Assert.Equal(new[] { "datastore1 (412.5 free out of 931.25)", "datastore2 (120.75 free out of 465.5)" },
                     SharedData.vmwareDatastores.Select(d => d.ToString()).ToArray());
+                Assert.Equal("my store (132 free out of 233)", new VmwareDatastore("my store   132.0  233.0 true VMFS-5.81").ToString());
                 Assert.Equal(new[] { "vmnic0", "vmnic1" }, SharedData.vmwarePhysicalNics);
                 Assert.Equal(new[] { "VM Network", "Lab Network" }, SharedData.vmwarePortGroupsWithNics);
                 Assert.Equal("16", SharedData.vmwareCpuLogicalProcessors);
@@ -119,6 +120,10 @@ namespace Inspector2Installer.Tests
                 lab.Reset(RequirementsTests.Inventory("\"hosts\": [", "\"hosts\": [], \"unused\": ["));
                 Connect(w);
                 Assert.Equal("No VM Hosts were detected.", Wizard.Get<Label>(w.Current, "errLabel").Text);
+
+                lab.Reset(RequirementsTests.Inventory("\"name\": \"vcsa\"", "\"name\": \"I2-1001\""));
+                Connect(w);
+                Assert.Equal("A Virtual Machine with the Appliance ID 'I2-1001' already exists.", Wizard.Get<Label>(w.Current, "errLabel").Text);
             }
         }
 
@@ -133,6 +138,19 @@ namespace Inspector2Installer.Tests
                 tree.SelectedNode = Node(tree, "DC-West (DataCenter)");
                 Assert.Equal("A VM with the selected Appliance ID already exists in the selected resource.", Wizard.Get<Label>(w.Current, "errLabel").Text);
                 Assert.False(w.Wc.GetNextButton().Enabled);
+            }
+        }
+
+        [Fact]
+        public void APoolDirectlyBelowADatacenterKeepsItsChildren()
+        {
+            lab.Reset(RequirementsTests.Inventory("\"parentId\": \"HostSystem-host-33\" }",
+                "\"parentId\": \"Folder-group-h32\" }, { \"name\": \"Pool3\", \"id\": \"ResourcePool-resgroup-36\", \"parentId\": \"ResourcePool-resgroup-35\" }"));
+            using (Wizard w = ToServer())
+            {
+                Connect(w);
+                TreeView tree = Wizard.Get<TreeView>(w.Current, "treeView");
+                Assert.Equal(new[] { "esx3.lab.local (VMHost)", "Pool3 (ResourcePool)" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
             }
         }
     }
