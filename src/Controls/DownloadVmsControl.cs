@@ -401,9 +401,9 @@ namespace Inspector2Installer.Controls
 
         /// <summary>
         /// Fetches the object whose key is "download/" plus the package name and writes it to the
-        /// temporary file. Only after the write has finished does it delete the old image and move the
-        /// temporary file into place. Any failure puts its message in bgwResult for the completion handler to
-        /// show.
+        /// temporary file. Only after the write has finished does it delete the old image and move
+        /// the temporary file into place; a cancelled or failed write leaves the image. Any failure
+        /// puts its message in bgwResult for the completion handler to show.
         /// </summary>
         private void DownloadWithAwsDll()
         {
