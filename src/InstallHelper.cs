@@ -93,8 +93,8 @@ namespace Inspector2Installer
 
         public bool GetHyperVIntegrationService(string vmname)
         {
-            bool success = true;
-            List <string> output = new List<string>();
+            bool logError = true;
+            List<string> output;
             string error = "";
 
             string hypervKvpName = "";
@@ -107,7 +107,7 @@ namespace Inspector2Installer
                 try
                 {
                     WriteToLog("  Trying: " + item.Key);
-                    output = GetHyperVIntegrationService(vmname, item.Value, ref error, success);
+                    output = GetHyperVIntegrationService(vmname, item.Value, ref error, logError);
 
                     if (output.Count > 0 && output[0].Contains("PrimaryStatusDescription="))
                     {
@@ -146,7 +146,7 @@ namespace Inspector2Installer
                 {
                     try
                     {
-                        output = GetHyperVIntegrationService(vmname, hypervKvpName, ref error, success);
+                        output = GetHyperVIntegrationService(vmname, hypervKvpName, ref error, logError);
 
                         if (output.Count > 0 && (output[0].Contains("=OK") || output[0].Trim().ToLower() == "ok"))
                         {
@@ -451,13 +451,10 @@ namespace Inspector2Installer
                 }
             }
             
-            string virtualDisk = "";
-            string targetVhdxPath = "";
-            
             //change name to virtual machine name, so we can find it in vmconnect
-            virtualDisk = System.IO.Path.Combine(SharedData.installDir, SharedData.installPackage.Replace(".zip", ".vhdx"));
+            string virtualDisk = System.IO.Path.Combine(SharedData.installDir, SharedData.installPackage.Replace(".zip", ".vhdx"));
 
-            targetVhdxPath = virtualDisk.Replace(SharedData.installPackage.Substring(0, SharedData.installPackage.Length - 4), SharedData.appliance.Id);
+            string targetVhdxPath = virtualDisk.Replace(SharedData.installPackage.Substring(0, SharedData.installPackage.Length - 4), SharedData.appliance.Id);
 
             if(File.Exists(targetVhdxPath))
                 File.Delete(targetVhdxPath);
@@ -475,7 +472,7 @@ namespace Inspector2Installer
                     try
                     {
                         long totalExtractedBytes = zipExtractedBytes + e.BytesTransferred;
-                        double pct = (double)totalExtractedBytes / (double)zipTotalBytes;
+                        double pct = (double)totalExtractedBytes / zipTotalBytes;
                         pct = pct * 100.0d;
                         pct = Math.Round(pct, 2);
                         string friendlyStr = pct.ToString("#.00", CultureInfo.InvariantCulture);
@@ -572,14 +569,14 @@ namespace Inspector2Installer
                             
                             if (SharedData.proxySettings.useProxy)
                             {
-                                string cmd2 = String.Format("/opt/nda/scripts/change-proxy-settings --use-proxy on --host {0} --port {1}", ShQuote(SharedData.proxySettings.server), ShQuote(Convert.ToString(SharedData.proxySettings.port)));
+                                string cmd = String.Format("/opt/nda/scripts/change-proxy-settings --use-proxy on --host {0} --port {1}", ShQuote(SharedData.proxySettings.server), ShQuote(SharedData.proxySettings.port));
                                 
                                 if (SharedData.proxySettings.user != "")
-                                    cmd2 += " --user " + ShQuote(SharedData.proxySettings.user);
+                                    cmd += " --user " + ShQuote(SharedData.proxySettings.user);
                                 if (SharedData.proxySettings.pwd != "")
-                                    cmd2 += " --pwd " + ShQuote(SharedData.proxySettings.pwd);
+                                    cmd += " --pwd " + ShQuote(SharedData.proxySettings.pwd);
 
-                                ssh.RunCmd(cmd2, ref output, ref error);
+                                ssh.RunCmd(cmd, ref output, ref error);
                             }
                             
                             ssh.RunCmd("echo " + SharedData.autoUpdate.ToString().ToLower() + " > /opt/nda/auto-update.txt", ref output, ref error);

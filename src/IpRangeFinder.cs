@@ -85,7 +85,7 @@ namespace Inspector2Installer
 
         public List<string> GetIpRangesWithExclusions(List<string> includedRanges, List<string> excludedRanges)
         {
-            List<string> returnRet = new List<string>();
+            List<string> ranges = new List<string>();
             List<uint> individualExcluded = new List<uint>();
 
             //Get the list of individually excluded IPs from excludedRanges
@@ -204,24 +204,24 @@ namespace Inspector2Installer
                     string include = new IPAddress(reverseBytesArray(kvp.Key)).ToString();
                     if (kvp.Key == kvp.Value)
                     {
-                        if (!returnRet.Contains(include))
+                        if (!ranges.Contains(include))
                         {
-                            returnRet.Add(include);
+                            ranges.Add(include);
                         }
                     }
                     else
                     {
                         string includeEnd = new IPAddress(reverseBytesArray(kvp.Value)).ToString();
                         string ipRange = include + "-" + includeEnd;
-                        if (!returnRet.Contains(ipRange))
+                        if (!ranges.Contains(ipRange))
                         {
-                            returnRet.Add(ipRange);
+                            ranges.Add(ipRange);
                         }
                     }
                 }
             }
 
-            return returnRet;
+            return ranges;
         }
     }
 }

@@ -241,13 +241,13 @@ namespace Inspector2Installer
             ifc.Dock = DockStyle.Fill;
             wc.AddScreen(ifc);
 
-            VsControl vsc1 = new VsControl();
-            vsc1.Dock = DockStyle.Fill;
-            wc.AddScreen(vsc1);
+            VsControl vswc = new VsControl();
+            vswc.Dock = DockStyle.Fill;
+            wc.AddScreen(vswc);
 
-            CustomSettingsControl csc1 = new CustomSettingsControl();
-            csc1.Dock = DockStyle.Fill;
-            wc.AddScreen(csc1);
+            CustomSettingsControl csc = new CustomSettingsControl();
+            csc.Dock = DockStyle.Fill;
+            wc.AddScreen(csc);
 
             NetworkControl nc = new NetworkControl();
             nc.Dock = DockStyle.Fill;

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Inspector2Installer;
 using System.ComponentModel;
 using System.Net;
 using System.Net.Http;
@@ -25,7 +24,7 @@ namespace Inspector2Installer.GenericWizard
         public event EventHandler OnCancel;
         public event EventHandler OnFinish;
         public event EventHandler OnStatusCancel;
-        public Inspector2Installer.Controls.InitializingControl initializingControl = new Inspector2Installer.Controls.InitializingControl();
+        public Inspector2Installer.Controls.InitializingControl initializingControl;
 
         /// <summary>
         /// Screens in wizard order; ShowScreenByIndex, NextScreenIndex and BackScreenIndex all
@@ -431,10 +430,10 @@ namespace Inspector2Installer.GenericWizard
                 cancelButton.Visible = true;
 
                 Point point = cancelButton.Location;
-                Point point2 = new Point(point.X - 81, point.Y);
-                nextButton.Location = point2;
-                Point point3 = new Point(point2.X - 81, point2.Y);
-                backButton.Location = point3;
+                Point nextPoint = new Point(point.X - 81, point.Y);
+                nextButton.Location = nextPoint;
+                Point backPoint = new Point(nextPoint.X - 81, nextPoint.Y);
+                backButton.Location = backPoint;
             }
             else if (!show && cancelButton.Visible)
             {
@@ -442,8 +441,8 @@ namespace Inspector2Installer.GenericWizard
 
                 Point point = cancelButton.Location;
                 nextButton.Location = point;
-                Point point3 = new Point(point.X - 81, point.Y);
-                backButton.Location = point3;
+                Point backPoint = new Point(point.X - 81, point.Y);
+                backButton.Location = backPoint;
             }
         }
 
@@ -670,7 +669,7 @@ namespace Inspector2Installer.GenericWizard
             screen.sectionLabel.Font = font;
         }
 
-        public void SetScreensPanelVisible2(string screenName, bool visible)
+        public void SetScreensPanelVisible(string screenName, bool visible)
         {
             foreach (Control c in screensPanel.Controls)
             {
@@ -850,15 +849,11 @@ namespace Inspector2Installer.GenericWizard
         {
             try
             {
-                double bytesIn = double.Parse(e.BytesReceived.ToString());
-                double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                double bytesIn = e.BytesReceived;
+                double totalBytes = e.TotalBytesToReceive;
                 // The bar is capped at 99 and never looks complete. For 512 of 1024 bytes it shows
                 // 50. A value the bar rejects throws, and the catch leaves the bar as it was.
                 double percentage = (bytesIn / totalBytes) * 100;
-                bytesIn = bytesIn / 1073741824L;
-                totalBytes = totalBytes / 1073741824L;
-                bytesIn = Math.Round(bytesIn, 2);
-                totalBytes = Math.Round(totalBytes, 2);
                 downloadProgressBar.Value = Math.Min(99, (int)Math.Round(percentage));
             }
             catch

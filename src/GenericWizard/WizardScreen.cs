@@ -82,7 +82,6 @@ namespace Inspector2Installer.GenericWizard
 
         public virtual void Button_Click(object sender, EventArgs e)
         {
-            Button s = (sender as Button);
             // Asks the wizard to make this screen current.
             wizardControl.SetActiveScreen(this);
         }
@@ -109,7 +108,6 @@ namespace Inspector2Installer.GenericWizard
             sectionLabel.Text = sectionText;
             sectionLabel.Dock = DockStyle.Top;
             sectionLabel.BackColor = Color.White;
-            sectionLabel.Dock = DockStyle.Top;
             sectionLabel.Font = normalFont;
             sectionLabel.ImageAlign = ContentAlignment.MiddleLeft;
             sectionLabel.Location = new Point(0, 0);
