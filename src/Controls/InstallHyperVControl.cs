@@ -99,19 +99,19 @@ namespace Inspector2Installer.Controls
             InitWizardScreen(sn, "Install");
 
             greenStyle.ForeColor = Color.DarkGreen;
-            greenStyle.Font = new Font("Wingdings", (float)20);
+            greenStyle.Font = new Font("Wingdings", 20);
             greenStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             greenStyle2.ForeColor = Color.DarkGreen;
-            greenStyle2.Font = new Font("Arial", (float)20);
+            greenStyle2.Font = new Font("Arial", 20);
             greenStyle2.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             redStyle.ForeColor = Color.DarkRed;
-            redStyle.Font = new Font("Wingdings", (float)20);
+            redStyle.Font = new Font("Wingdings", 20);
             redStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             blueStyle.ForeColor = Color.DarkBlue;
-            blueStyle.Font = new Font("Microsoft Sans Serif", (float)11);
+            blueStyle.Font = new Font("Microsoft Sans Serif", 11);
             blueStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             resumeButton.Visible = false;
@@ -225,8 +225,6 @@ namespace Inspector2Installer.Controls
             // Each of the four setup stages runs only while vmCounter is below its threshold and
             // bumps it after RunScript returns. If a script throws, the counter stays put, so a
             // resume starts again at the failed stage. Starting the VM always runs.
-            List<string> caption = new List<string>();
-
             // Internal mode overrides both memory sizes so the VM asks for 1GB.
             if (SharedData.internalMode) // Force 1GB for testing
             {
@@ -244,7 +242,7 @@ namespace Inspector2Installer.Controls
                 Thread.Sleep(500);
                 // memGb goes into the command unquoted, so it must be a PowerShell size literal
                 // such as "4GB".
-                caption = PowerShellUtil.RunScript("New-VM -Name '" + PsQuote(vmname) + "' -MemoryStartupBytes " + memGb + " -VHDPath '" + PsQuote(vhd) + "' -SwitchName '" + PsQuote(vs) + "' -Path '" + PsQuote(SharedData.installDir) + "'", ih);
+                PowerShellUtil.RunScript("New-VM -Name '" + PsQuote(vmname) + "' -MemoryStartupBytes " + memGb + " -VHDPath '" + PsQuote(vhd) + "' -SwitchName '" + PsQuote(vs) + "' -Path '" + PsQuote(SharedData.installDir) + "'", ih);
                 vmCounter++;
             }
 
@@ -254,7 +252,7 @@ namespace Inspector2Installer.Controls
                 this.bgw.ReportProgress(0, tasks[ih.currentTaskIndex]); 
                 Thread.Sleep(500);
                 // Makes the VM start automatically with the host after a 60-second delay.
-                caption = PowerShellUtil.RunScript("Set-VM -Name '" + PsQuote(vmname) + "' -ProcessorCount " + SharedData.cpusToUse + " -AutomaticStartDelay 60 -AutomaticStartAction Start", ih);
+                PowerShellUtil.RunScript("Set-VM -Name '" + PsQuote(vmname) + "' -ProcessorCount " + SharedData.cpusToUse + " -AutomaticStartDelay 60 -AutomaticStartAction Start", ih);
                 vmCounter++;
             }
 
@@ -263,7 +261,7 @@ namespace Inspector2Installer.Controls
                 tasks[ih.currentTaskIndex].notes = "Setting memory parameters...";
                 this.bgw.ReportProgress(0, tasks[ih.currentTaskIndex]); 
                 Thread.Sleep(500);
-                caption = PowerShellUtil.RunScript("Set-VMMemory -VMName '" + PsQuote(vmname) + "' -DynamicMemoryEnabled $false", ih);
+                PowerShellUtil.RunScript("Set-VMMemory -VMName '" + PsQuote(vmname) + "' -DynamicMemoryEnabled $false", ih);
                 vmCounter++;
             }
 
@@ -274,7 +272,7 @@ namespace Inspector2Installer.Controls
                 Thread.Sleep(500);
                 // Enables every integration service that is currently disabled; services already
                 // enabled are filtered out.
-                caption = PowerShellUtil.RunScript("Get-VM -Name '" + PsQuote(vmname) + "' | Get-VMIntegrationService | ? {-not($_.Enabled)} | Enable-VMIntegrationService", ih);
+                PowerShellUtil.RunScript("Get-VM -Name '" + PsQuote(vmname) + "' | Get-VMIntegrationService | ? {-not($_.Enabled)} | Enable-VMIntegrationService", ih);
                 vmCounter++;
             }
 
@@ -286,7 +284,7 @@ namespace Inspector2Installer.Controls
             bool notEnoughMemory = false;
             try
             {
-                caption = PowerShellUtil.RunScript("Start-VM -Name '" + PsQuote(vmname) + "'", ih);
+                PowerShellUtil.RunScript("Start-VM -Name '" + PsQuote(vmname) + "'", ih);
             }
             catch (Exception e)
             {
@@ -306,8 +304,8 @@ namespace Inspector2Installer.Controls
 			if (notEnoughMemory)
             {
                 ih.WriteToLog("Failed to start VM due to insufficient memory. Setting minimum memory and trying to start again.", true);
-                caption = PowerShellUtil.RunScript("Set-VM -VMName '" + PsQuote(vmname) + "' -MemoryStartupBytes " + memGbMin, ih);
-                caption = PowerShellUtil.RunScript("Start-VM -Name '" + PsQuote(vmname) + "'", ih);
+                PowerShellUtil.RunScript("Set-VM -VMName '" + PsQuote(vmname) + "' -MemoryStartupBytes " + memGbMin, ih);
+                PowerShellUtil.RunScript("Start-VM -Name '" + PsQuote(vmname) + "'", ih);
                 ih.WriteToLog("VM Started.", true);
             }
 
@@ -345,9 +343,8 @@ namespace Inspector2Installer.Controls
                         // E.g. 300 MB copied of 600 MB gives r = 50 and the note "50% copied...".
                         if (counter++ % 10 == 0)
                         {
-                            double r = (double)(totalBytes * 100.0 / fileLength);
+                            double r = totalBytes * 100.0 / fileLength;
                             r = Math.Round(r, 2);
-                            r.ToString("#.00", CultureInfo.InvariantCulture);
                             tasks[ih.currentTaskIndex].notes = r + "% copied...";
                             this.bgw.ReportProgress(0, tasks[ih.currentTaskIndex]);
                         }                        
@@ -369,13 +366,13 @@ namespace Inspector2Installer.Controls
             {
                 // Keeps the text before "[" and trims it, e.g. "External [Hyper-V]" becomes
                 // "External". On Azure, or when nothing is left, the full name is used.
-                string versionedExternalSwitch = Util.GetStringBefore(SharedData.externalVirtualSwitch, "[").Trim();
+                string switchName = Util.GetStringBefore(SharedData.externalVirtualSwitch, "[").Trim();
                 if (SharedData.onAzure)    // No [Hyper-V] tag is provided when using Azure
-                    versionedExternalSwitch = SharedData.externalVirtualSwitch;
-                if (versionedExternalSwitch == "")
-                    versionedExternalSwitch = SharedData.externalVirtualSwitch;
+                    switchName = SharedData.externalVirtualSwitch;
+                if (switchName == "")
+                    switchName = SharedData.externalVirtualSwitch;
 
-                ih.WriteToLog("Final VS Name: " + versionedExternalSwitch); 
+                ih.WriteToLog("Final VS Name: " + switchName); 
 
                 // Reset before the chain runs; the increment before VM creation moves the index
                 // onto the NDA-VM row.
@@ -387,7 +384,7 @@ namespace Inspector2Installer.Controls
                 if (!ih.ExtractBundleForHyperV())
                     return;
                 
-                if (!ih.CreateHyperVExternalSwitch(versionedExternalSwitch))
+                if (!ih.CreateHyperVExternalSwitch(switchName))
                     return;
 
                 // Advances to the next task and sends "next" with the new index as the progress
@@ -409,7 +406,7 @@ namespace Inspector2Installer.Controls
 
                         string vhdFilename = SharedData.installDir + "\\" + applianceId + ".vhdx";
                      
-                        if (InstallVirtualMachine(applianceId, vhdFilename, SharedData.memLinux, SharedData.memLinuxMin, 1, versionedExternalSwitch, ref vmCounter))
+                        if (InstallVirtualMachine(applianceId, vhdFilename, SharedData.memLinux, SharedData.memLinuxMin, 1, switchName, ref vmCounter))
                         {
                             tasks[ih.currentTaskIndex].notes = "Success";
                             tasks[ih.currentTaskIndex].success = "yes";

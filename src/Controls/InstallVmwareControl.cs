@@ -225,8 +225,6 @@ namespace Inspector2Installer.Controls
         /// </summary>
         private bool InstallVirtualMachine(string vmname, string vhd, string memGb, ref int vmCounter)
         {
-            List<string> paths = new List<string>();
-
             // In internal mode the memory is always 2GB, whatever the caller passed.
             if (SharedData.internalMode)
             {
@@ -724,7 +722,6 @@ namespace Inspector2Installer.Controls
                         Thread.Sleep(500);
 
                         string vmname = SharedData.appliance.Id;
-                        List<string> paths = new List<string>();
 
                         // With DHCP no guest command is sent; the task is just marked done.
                         if (SharedData.networkSettings.useDHCP)
