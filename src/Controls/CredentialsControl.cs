@@ -201,10 +201,9 @@ namespace Inspector2Installer.Controls
             // Applies process-wide until bgw_RunWorkerCompleted restores defSecurityProtocol.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-            string displayUser = user;
-            string userCipher = Util.GetCipher(displayUser);
-            Appliance[] creds = SharedData.ws.GetUnactivatedApplianceIds(user, pwd);
-            List<Appliance> sortedList = new List<Appliance>(creds);
+            string userCipher = Util.GetCipher(user);
+            Appliance[] appliances = SharedData.ws.GetUnactivatedApplianceIds(user, pwd);
+            List<Appliance> sortedList = new List<Appliance>(appliances);
 
             ApplianceComparer comparer = new ApplianceComparer();
             // Sorting by Id happens before filtering, so the kept appliances stay in ID order.
@@ -283,7 +282,7 @@ namespace Inspector2Installer.Controls
       {
          // On Enter, both fields must be non-blank and no login may be running; after a successful
          // OnFinish the wizard goes straight to the "Appliance ID" screen.
-         if (e.KeyValue == 13)
+         if (e.KeyCode == Keys.Return)
          {
             if (userTextBox.Text.Trim() != "" &&
                 pwdTextBox.Text.Trim() != "")

@@ -179,7 +179,7 @@ namespace Inspector2Installer.Controls
         {
             // Enter takes the same path as Next; on success it jumps straight to the named proxy
             // screen.
-            if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return)
             {
                 if (OnFinish())
                 {
@@ -193,8 +193,8 @@ namespace Inspector2Installer.Controls
             String err = "";
             String res = "";
             // Logs in as root on the address saved by OnFinish.
-            SshConnection sshv2 = new SshConnection(SharedData.vmIp, "root", "SSH_PASSWORD_PLACEHOLDER");
-            sshv2.RunCmd("ls /opt/nda/main.cfg | wc -l", ref res, ref err);
+            SshConnection ssh = new SshConnection(SharedData.vmIp, "root", "SSH_PASSWORD_PLACEHOLDER");
+            ssh.RunCmd("ls /opt/nda/main.cfg | wc -l", ref res, ref err);
 
             // The command counts listings of the config file. "0" means it is absent and leaves
             // bgwErr empty, "1" means the device was configured before, and any other output is

@@ -274,8 +274,8 @@ namespace Inspector2Installer.Controls
         {
             try
             {
-                double bytesIn = double.Parse(e.BytesReceived.ToString());
-                double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                double bytesIn = e.BytesReceived;
+                double totalBytes = e.TotalBytesToReceive;
                 double percentage = bytesIn / totalBytes * 100;
                 bytesIn = bytesIn / 1024 / 1024 / 1024;
                 totalBytes = totalBytes / 1024 / 1024 / 1024;
@@ -422,8 +422,7 @@ namespace Inspector2Installer.Controls
                 String accessKey = "AWS_ACCESS_KEY_PLACEHOLDER";
                 String secretKey = "AWS_SECRET_KEY_PLACEHOLDER";
 
-                AmazonS3Client s3Client = null;
-                s3Client = new AmazonS3Client(accessKey, secretKey, RegionEndpoint.USEast1);
+                AmazonS3Client s3Client = new AmazonS3Client(accessKey, secretKey, RegionEndpoint.USEast1);
                 GetObjectRequest request = new GetObjectRequest
                 {
                     BucketName = bucketName,
@@ -478,7 +477,7 @@ namespace Inspector2Installer.Controls
             if (++counter != delay) return;
             counter = 0;
             if (e == null) return;
-            double pct = ((double)e.TransferredBytes / (double)e.TotalBytes) * 100.0;
+            double pct = ((double)e.TransferredBytes / e.TotalBytes) * 100.0;
             string msg = e.TransferredBytes + " of " + e.TotalBytes + " bytes transfered (" + String.Format("{0:F1}", pct) + "% complete).";
             bgw.ReportProgress(e.PercentDone, msg);
         }

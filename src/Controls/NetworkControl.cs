@@ -213,14 +213,11 @@ namespace Inspector2Installer.Controls
         public static bool IsValidIP(string addr)
         {
             IPAddress ip;
-            bool valid = false;
 
             if (String.IsNullOrEmpty(addr))
                 return false;
 
-            valid = IPAddress.TryParse(addr, out ip) && addr.Split('.').Length == 4;
-
-            return valid;
+            return IPAddress.TryParse(addr, out ip) && addr.Split('.').Length == 4;
         }
         /// <summary>
         /// Adds the 33 masks /0 to /32 in ascending order; PopulateNetMasks and the fixed indexes

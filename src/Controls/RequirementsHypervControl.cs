@@ -301,14 +301,6 @@ namespace Inspector2Installer.Controls
                 {
                     try
                     {
-                        string sn = ((string)mo.Properties["Name"].Value);
-                    }
-                    catch
-                    {
-                    }
-
-                    try
-                    {
                         uint numLp = (uint)mo.Properties["numberoflogicalprocessors"].Value;
                         Int16 act = Convert.ToInt16(numLp);
                         SharedData.totalLogicalProcessors += act;
@@ -327,7 +319,7 @@ namespace Inspector2Installer.Controls
             SharedData.cpusToUse = Math.Max(SharedData.cpusToUse, 1);
             #endregion
 
-            #region Reg feat enabled
+            #region Execution policy and memory
             try
             {
                 try
@@ -338,7 +330,7 @@ namespace Inspector2Installer.Controls
                     // Success means Get-VM ran through PowerShellUtil; any exception marks the
                     // policy check failed and keeps its message. The inner try lets the memory
                     // check run either way.
-                    System.Collections.Generic.List<string> s = PowerShellUtil.RunScript("Get-VM");
+                    PowerShellUtil.RunScript("Get-VM");
                     SharedData.psExecutionPolicyPassed = true;
                     epErrMsg = "";
                 }
@@ -354,7 +346,7 @@ namespace Inspector2Installer.Controls
                 // The division by 1073741824 is on ulongs, so whole GiB are kept, rounded down.
                 // With minMem 2, 3.7 GiB free gives 3 and passes, while 2.9 GiB gives 2 and fails
                 // because the test is strictly greater.
-                ulong avm = ulong.Parse(ci.AvailablePhysicalMemory.ToString());
+                ulong avm = ci.AvailablePhysicalMemory;
                 double gb = avm / 1073741824;
                 if (gb >minMem)
                 {
@@ -462,8 +454,8 @@ namespace Inspector2Installer.Controls
                         string s = ret[i];
                         try
                         {
-                            string m = vNicMac[s];
-                            s = s + " [" + nicMacName[m] + "]";
+                            string mac = vNicMac[s];
+                            s = s + " [" + nicMacName[mac] + "]";
                         }
                         catch
                         {
@@ -512,8 +504,8 @@ namespace Inspector2Installer.Controls
 
                             try
                             {
-                                string mmm = nicMacIndex[nic.Key];
-                                n.ip = indexIp[mmm];
+                                string index = nicMacIndex[nic.Key];
+                                n.ip = indexIp[index];
                             }
                             catch
                             {                               
@@ -567,10 +559,10 @@ namespace Inspector2Installer.Controls
             try
             {
                 bgw.ReportProgress(0, "Checking if on Azure...");
-                string cmdOutput = "";
+                string error = "";
                 // The script is run from MainForm.cwd, and onAzure is true only when the returned
                 // text, lowercased, equals "true". On an exception onAzure is left as it was.
-                string s = Util.RunCommand("powershell.exe", "\"" + MainForm.cwd + "Confirm-AzureVM.ps1\"", ref cmdOutput).ToLower();
+                string s = Util.RunCommand("powershell.exe", "\"" + MainForm.cwd + "Confirm-AzureVM.ps1\"", ref error).ToLower();
                 SharedData.onAzure = (s == "true");
             }
             catch

@@ -79,7 +79,7 @@ namespace Inspector2Installer.Controls
                 {
                     AddHeaderRow("VMware Settings");
 
-                    AddDataRow("Server:", SharedData.vmwareServer.ToString());
+                    AddDataRow("Server:", SharedData.vmwareServer);
                     AddDataRow("Resource:", SharedData.vmwareSelectedResourceNode.ToString());
                     AddDataRow("Datastore:", SharedData.vmwareSelectedDatastore.ToString());
                     AddDataRow("Network:", SharedData.vmwareSelectedPortGroupExternal);

@@ -178,8 +178,7 @@ namespace Inspector2Installer.Controls
             {
                 // A null UserState throws here and the catch ignores it, leaving the previous text
                 // shown.
-                string s = e.UserState.ToString();
-                progressLabel.Text = s;
+                progressLabel.Text = e.UserState.ToString();
             }
             catch { }
         }

@@ -106,8 +106,8 @@ namespace Inspector2Installer.Controls
 
         private void pwdTextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            // 13 is the Enter key code, so Enter in the password box acts like pressing Next.
-            if (e.KeyValue == 13)
+            // Enter in the password box acts like pressing Next.
+            if (e.KeyCode == Keys.Return)
             {
                 if (userTextBox.Text.Trim() != "" && pwdTextBox.Text.Trim() != "")
                 {
@@ -428,8 +428,7 @@ namespace Inspector2Installer.Controls
         {
             try
             {
-                string s = e.UserState.ToString();
-                progressLabel.Text = s;
+                progressLabel.Text = e.UserState.ToString();
             }
             catch
             {
